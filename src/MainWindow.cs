@@ -6,7 +6,7 @@ namespace SolreZo {
     using System.IO.Ports;
     
     
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Window {
 
         private void button24_Click(object sender, System.Windows.RoutedEventArgs e)
         {
