@@ -33,7 +33,7 @@ namespace SolreZo.Tests
         }
 
         [Fact]
-        public void RequestFrame_IsExact_AndAWrongSumOrAnotherCommandGivesZero()
+        public async Task RequestFrame_IsExact_AndAWrongSumOrAnotherCommandGivesZero()
         {
             using (VirtualSerialPair pair = new VirtualSerialPair())
             using (SerialPort device = new SerialPort(pair.PortB, 9600))
@@ -57,7 +57,7 @@ namespace SolreZo.Tests
                     device.Write(answer, 0, answer.Length);
 
                     Assert.Equal(expected, request);
-                    Assert.Equal(0, sent.Result);
+                    Assert.Equal(0, await sent);
                 }
                 comm.UartClose();
             }
