@@ -19,17 +19,16 @@ namespace SolreZo
 
 
             // These are the eight addresses read in one 0x31 request. The reply is matched back by
-            // the low 16 bits of each echoed address, so 0x06200010 is handled as case 0x90 below
-            // only if the device echoes it that way.
+            // the low 16 bits of each echoed address, so 0x06200090 is handled as case 0x90 below.
             uint[] addrar = {
-                                0x06200010,
-                                0x06200011,
-                                0x06200012,
-                                0x06200013,
-                                0x06200014,
-                                0x06200015,
-                                0x06200016,
-                                0x06200017,
+                                0x06200090,
+                                0x06200091,
+                                0x06200092,
+                                0x06200093,
+                                0x06200094,
+                                0x06200095,
+                                0x06200096,
+                                0x06200097,
                                 
                             };
 
@@ -57,8 +56,8 @@ namespace SolreZo
 
                     paratemp = BitConverter.GetBytes(addres);
                     // Each address goes out most-significant byte first, so the request is
-                    // big-endian whatever the host order is. For example 0x06200010 is sent as 06
-                    // 20 00 10.
+                    // big-endian whatever the host order is. For example 0x06200090 is sent as 06
+                    // 20 00 90.
                     send[address_index++] = paratemp[3];
                     send[address_index++] = paratemp[2];
                     send[address_index++] = paratemp[1];
