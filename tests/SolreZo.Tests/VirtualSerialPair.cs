@@ -28,6 +28,8 @@ namespace SolreZo.Tests
         {
             socat.Kill();
             socat.WaitForExit();
+            File.Delete(PortA);
+            File.Delete(PortB);
         }
     }
 }
