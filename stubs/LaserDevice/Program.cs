@@ -67,11 +67,10 @@ namespace SolreZo.LaserDevice
                 return;
 
             byte[] answer = Answer(head[2], data);
-            List<byte> reply = new List<byte> { head[0], head[1], head[2], (byte)(verified ? 0xAA : 0x00),
+            List<byte> reply = new List<byte> { 0x7E, head[0], head[1], head[2], (byte)(verified ? 0xAA : 0x00),
                 (byte)(answer.Length >> 8), (byte)answer.Length };
             reply.AddRange(answer);
-            reply.Add((byte)reply.Sum(b => b));
-            reply.Insert(0, 0x7E);
+            reply.Add((byte)reply.Skip(1).Sum(b => b));
             port.Write(reply.ToArray(), 0, reply.Count);
         }
 
