@@ -42,9 +42,6 @@ namespace SolreZo
             {
                 spl = HexString.Split(new Char[] { ' ' });
 
-                // The array is allocated before parsing, so after a parse error the catch block
-                // returns this partly filled array, not null. Callers that test only for null will
-                // go on with zero bytes.
                 LED_Data = new byte[spl.Length];
                 for (l = 0; l < spl.Length; l++)
                 {
@@ -54,8 +51,9 @@ namespace SolreZo
             }
             catch (System.Exception ex)
             {
+                // A parse error returns null, not the partly filled array.
                 MessageBox.Show(ex.ToString());
-                return LED_Data;
+                return null;
             }
         }
 
@@ -87,10 +85,9 @@ namespace SolreZo
             }
             catch (System.Exception ex)
             {
-                // As in strToHexByte, a bad hex pair returns the array already allocated, not
-                // null.
+                // As in strToHexByte, a bad hex pair returns null, so callers send nothing.
                 MessageBox.Show(ex.ToString());
-                return LED_Data;
+                return null;
             }
         }
 
