@@ -274,13 +274,13 @@ namespace SolreZo
             }
             else
             {
-                // The limit checked is 1000000, but the message text says 100000.
-                if (tmp > 1000000)
+                // The frame has two bytes for the frequency, so 65535 is the most it can carry.
+                if (tmp > 65535)
                 {
                     if (1 == LanguageFlag)
-                        MessageBox.Show("The setting frequency can not excess 100000!");
+                        MessageBox.Show("The setting frequency can not excess 65535!");
                     else
-                        MessageBox.Show("频率设定值不能大于100000！");
+                        MessageBox.Show("频率设定值不能大于65535！");
                     return;
                 }
                 else
@@ -293,8 +293,8 @@ namespace SolreZo
                     frodata = BitConverter.GetBytes(frq);
 
 
-                    // Only the low 16 bits of the frequency are sent, high byte first. For example
-                    // 1000 (0x03E8) goes out as 03 E8, and 70000 (0x11170) goes out as 11 70.
+                    // The frequency is sent as 16 bits, high byte first. For example 1000 (0x03E8)
+                    // goes out as 03 E8.
                     send[index++] = frodata[1];
                     send[index++] = frodata[0];
                     send[index++] = 0x44;   //freq value  hex          
