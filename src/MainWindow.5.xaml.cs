@@ -265,7 +265,7 @@ namespace SolreZo
             send[index++] = (byte)'F';
 
             float tmp = 0f;
-            if (!float.TryParse(textBox5.Text, out tmp))
+            if (!float.TryParse(textBox5.Text, out tmp) || tmp < 0)
             {
                 if (1 == LanguageFlag)
                     MessageBox.Show("The input data format is incorrect");
@@ -286,8 +286,7 @@ namespace SolreZo
                 else
                 {
                     byte[] frodata = new byte[4];
-                    // The cast truncates toward zero. A negative input passes the limit check and
-                    // gives an unspecified uint on conversion.
+                    // The cast truncates toward zero; a negative input was refused above.
                     uint frq = (uint)tmp;
 
                     frodata = BitConverter.GetBytes(frq);
