@@ -309,7 +309,7 @@ namespace SolreZo
 
                 // Frequency is already packed before this check, but the return comes before
                 // UartCmdSend, so a rejected value is never sent.
-                if (ff > 1000000)
+                if (ff > 100000)
                 {
                     if (LanguageFlag == 1)
                         MessageBox.Show("The setting frequency can not excess 100000!");
