@@ -87,7 +87,7 @@ namespace SolreZo
 				bData[icount++] = barray[0];
                 try
                 {
-                    ulvar = Convert.ToUInt32(textBox21.Text);
+                    ulvar = Convert.ToByte(textBox21.Text);
                 }
                 catch (Exception ex)
                 {
@@ -98,9 +98,8 @@ namespace SolreZo
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
-				// Only the low byte of the parsed value is kept and the upper three bytes go out
-				// as zero, so the value is taken modulo 256. An entry of 300 (0x12C) is sent as 44
-				// (0x2C), and the operator gets no warning.
+				// The value was parsed as one byte, so above 255 is refused; the upper three
+				// bytes go out as zero.
 				bData[icount++] = 0;
 				bData[icount++] = 0;
 				bData[icount++] = 0;
