@@ -259,8 +259,9 @@ namespace SolreZo
         private void button1_Click(object sender, RoutedEventArgs e)
         {
 
-            // Same refresh as at load; it also resets the buttons to the closed state, so it
-            // should only be used while no port is open.
+            // Same refresh as at load; it closes an open port, as the buttons go back to the
+            // closed state.
+            myUARTCommPro.UartClose();
             comboBoxSerialName.Items.Clear();
             string[] serialNames = SerialPort.GetPortNames();//获取当前有效串口
             foreach (string s in serialNames)
