@@ -188,7 +188,7 @@ namespace SolreZo
                     if (LanguageFlag == 1)
                         MessageBox.Show("The input data format is incorrect." + ex1.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                     return;
                 }
 
@@ -213,9 +213,9 @@ namespace SolreZo
                 catch (System.Exception ex1)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                     return;
                 }
                 Datatemp = System.BitConverter.GetBytes(temp);
@@ -237,9 +237,9 @@ namespace SolreZo
                 catch (System.Exception ex1)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                     return;
                 }
                 Datatemp = System.BitConverter.GetBytes(temp);
@@ -261,9 +261,9 @@ namespace SolreZo
                 catch (System.Exception ex1)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                     return;
                 }
                 Datatemp = System.BitConverter.GetBytes(temp);
@@ -410,9 +410,9 @@ namespace SolreZo
             catch (System.Exception ex1)
             {
                 if (LanguageFlag == 1)
-                    MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                    MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                 else
-                    MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                    MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                 return;
             }
             PWMValue = (PWMValue*100/SysLaserTotalPower);
@@ -429,9 +429,9 @@ namespace SolreZo
             catch (System.Exception ex1)
             {
                 if (LanguageFlag == 1)
-                    MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                    MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                 else
-                    MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                    MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                 return;
             }
             PWMValue = (PWMValue * 100 / SysLaserTotalPower);
@@ -450,9 +450,9 @@ namespace SolreZo
                 catch (System.Exception ex1)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex1.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex1.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex1.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex1.ToString());
                     return;
                 }
                 PWMValue = (PWMValue * 100 / SysLaserTotalPower);

@@ -63,9 +63,9 @@ namespace SolreZo
                     // A LanguageFlag of 1 selects English, and any other value shows the Chinese
                     // text. Every message in this method uses the same rule.
                     if(LanguageFlag==1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     // Each failed parse returns before UartCmdSend, so nothing at all is
                     // transmitted. The fields already packed are discarded, and the operator must
                     // correct the box and press the button again.
@@ -92,9 +92,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -276,9 +276,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -303,9 +303,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -327,9 +327,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -351,9 +351,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -375,9 +375,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -399,9 +399,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -423,9 +423,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -447,9 +447,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -471,9 +471,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -495,9 +495,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -519,9 +519,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -543,9 +543,9 @@ namespace SolreZo
                 catch (Exception ex)
                 {
                     if (LanguageFlag == 1)
-                        MessageBox.Show("The input data format is incorrect/r/n" + ex.ToString());
+                        MessageBox.Show("The input data format is incorrect\r\n" + ex.ToString());
                     else
-                        MessageBox.Show("输入数据格式不正确/r/n" + ex.ToString());
+                        MessageBox.Show("输入数据格式不正确\r\n" + ex.ToString());
                     return;
                 }
                 barray = BitConverter.GetBytes(ulvar);
@@ -588,9 +588,9 @@ namespace SolreZo
 				if (!float.TryParse(textBoxV10.Text, out fBuffer))
 				{
 					if (LanguageFlag == 1)
-						MessageBox.Show("The input data format is incorrect/r/n");
+						MessageBox.Show("The input data format is incorrect\r\n");
 					else
-						MessageBox.Show("输入数据格式不正确/r/n");
+						MessageBox.Show("输入数据格式不正确\r\n");
 					return;
 				}
 				barray = BitConverter.GetBytes(fBuffer);
