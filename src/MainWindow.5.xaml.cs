@@ -850,19 +850,18 @@ namespace SolreZo
                 value = 0;
                 try
                 {
-                    // Each octet is masked to 8 bits, so 300 is sent as 44 (0x12C & 0xFF) without
-                    // any warning. Convert.ToUInt32 throws on empty text, a sign or overflow,
-                    // which the catch below reports.
-                    tmp = (0xff) & Convert.ToUInt32(textBoxaddress1.Text);
+                    // Each octet is parsed as one byte. Convert.ToByte throws on empty text, a
+                    // negative value or one above 255, which the catch below reports.
+                    tmp = Convert.ToByte(textBoxaddress1.Text);
 
                     value = tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxaddress2.Text);
+                    tmp = Convert.ToByte(textBoxaddress2.Text);
                     // The octets are packed first-box-highest. For example 192, 168, 1, 10 gives
                     // 0xC0A8010A, which goes out as C0 A8 01 0A.
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxaddress3.Text);
+                    tmp = Convert.ToByte(textBoxaddress3.Text);
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxaddress4.Text);
+                    tmp = Convert.ToByte(textBoxaddress4.Text);
                     value <<= 8; value += tmp;
                 }
                 catch (Exception ex)
@@ -889,14 +888,14 @@ namespace SolreZo
                 value = 0;
                 try
                 {
-                    tmp = (0xff) & Convert.ToUInt32(textBoxmask1.Text);
+                    tmp = Convert.ToByte(textBoxmask1.Text);
 
                     value = tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxmask2.Text);
+                    tmp = Convert.ToByte(textBoxmask2.Text);
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxmask3.Text);
+                    tmp = Convert.ToByte(textBoxmask3.Text);
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxmask4.Text);
+                    tmp = Convert.ToByte(textBoxmask4.Text);
                     value <<= 8; value += tmp;
                 }
                 catch (Exception ex)
@@ -925,14 +924,14 @@ namespace SolreZo
                 value = 0;
                 try
                 {
-                    tmp = (0xff) & Convert.ToUInt32(textBoxgateway1.Text);
+                    tmp = Convert.ToByte(textBoxgateway1.Text);
 
                     value = tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxgateway2.Text);
+                    tmp = Convert.ToByte(textBoxgateway2.Text);
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxgateway3.Text);
+                    tmp = Convert.ToByte(textBoxgateway3.Text);
                     value <<= 8; value += tmp;
-                    tmp = (0xff) & Convert.ToUInt32(textBoxgateway4.Text);
+                    tmp = Convert.ToByte(textBoxgateway4.Text);
                     value <<= 8; value += tmp;
                 }
                 catch (Exception ex)
