@@ -47,7 +47,7 @@ namespace SolreZo
                
                 // Command 0x31 reads parameters. The payload is 4 bytes per requested id, so index
                 // ends at 32 for the eight ids here.
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x31, Command, index, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x31, Command, index, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     // The reply is a sequence of 8-byte records: 4 bytes of id, then 4 bytes of
@@ -366,7 +366,7 @@ namespace SolreZo
                 Command[index++] = 0;
                 Command[index++] = Datatemp[0];
                 // Payload size is 8 records of 8 bytes, so index is 64 here.
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x32, Command, index, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x32, Command, index, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     // A reply arriving is not enough: only a Para of 0xAA counts as accepted. Any
@@ -495,7 +495,7 @@ namespace SolreZo
                     Command[index++] = tmp[0];
                 }
 
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x31, Command, index, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x31, Command, index, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     int Count = myRSComStruct.RecLength / 8;
@@ -521,7 +521,7 @@ namespace SolreZo
                                 // The bit positions here must stay in step with the ones
                                 // button19_Click packs: bit 0 is the interlock check, and so on up
                                 // to bit 16 for the interlock alarm.
-                                tempData = (uint)System.BitConverter.ToUInt32(tmp, 0);
+                                tempData = System.BitConverter.ToUInt32(tmp, 0);
                                 if ((tempData & 0x00000001) == 0x00000001)  
                                     checkBox_InterLockCheckEn.IsChecked = true;
                                 else
@@ -685,7 +685,7 @@ namespace SolreZo
                 Command[index++] = Datatemp[1];
                 Command[index++] = Datatemp[0];
 
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x32, Command, index, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x32, Command, index, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     // As with the protection download, only 0xAA in Para means the device accepted
@@ -729,12 +729,12 @@ namespace SolreZo
                 int rtn;
                 byte[] Datatemp = new byte[4];
 
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x3d, Command, 0, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x3d, Command, 0, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     // The first reply byte is the year offset from 2000, so the year can range
                     // from 2000 to 2255. Bytes 1 and 2 are shown as they are.
-                    textBox12.Text = ((int)(2000 + myRSComStruct.RecDada[0])).ToString();
+                    textBox12.Text = (2000 + myRSComStruct.RecDada[0]).ToString();
                     textBox13.Text = myRSComStruct.RecDada[1].ToString();
                     textBox14.Text = myRSComStruct.RecDada[2].ToString();
                     // Byte 3 is the lock-error count, shown only in the message and capped at 255
@@ -782,7 +782,7 @@ namespace SolreZo
                     Command[index++] = tmp[0];
                 }
 
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x31, Command, index, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x31, Command, index, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     int Count = myRSComStruct.RecLength / 8;
@@ -806,7 +806,7 @@ namespace SolreZo
                             case 15:
                                 // The value is read as a signed 32-bit integer, so a top bit that
                                 // is set shows as a negative number.
-                                tempData = (int)System.BitConverter.ToInt32(tmp, 0);
+                                tempData = System.BitConverter.ToInt32(tmp, 0);
                                 textBox16.Text = tempData.ToString();
                                 break;
                             default:
@@ -846,7 +846,7 @@ namespace SolreZo
                 Command = strToHexByte2(textBox18.Text);
 
                 // Command 0x3e sends the initialization code.
-                rtn = myUARTCommPro.UartCmdSend((UInt16)0xffff, (byte)0x3e, Command, Command.Length, ref myRSComStruct);
+                rtn = myUARTCommPro.UartCmdSend(0xffff, 0x3e, Command, Command.Length, ref myRSComStruct);
                 if (rtn > 0)
                 {
                     // Here success is signalled by the first data byte being 0xaa, not by the Para

@@ -27,7 +27,7 @@ namespace SolreZo {
                 byte[] dat = new byte[1000];
                 int tempnum;
                 int i = 0;
-                UInt32 word = (UInt32)1;
+                UInt32 word = 1;
                 byte[] bytes = new byte[4];
 
                 // Each address is written most significant byte first. BitConverter returns host
@@ -35,7 +35,7 @@ namespace SolreZo {
                 // byte. Example: 0x6200013 is sent as 06 20 00 13.
                 foreach( UInt32 item in rtb_reg)
                 {
-                    word = (UInt32)(item);
+                    word = item;
                     bytes = BitConverter.GetBytes(word);              
                     Output[i++] = bytes[3];
                     Output[i++] = bytes[2];
@@ -49,7 +49,7 @@ namespace SolreZo {
                     // The power table sits at addresses 0x200100..0x20010A, which decode to cases
                     // 256..266. Its entries are labelled P[0] to P[100] in steps of 10, so readCnt
                     // n stands for the 10*n point.
-                    word = (UInt32)(0x200100 + readCnt);
+                    word = 0x200100 + readCnt;
                     bytes = BitConverter.GetBytes(word);
                     Output[i++] = bytes[3];
                     Output[i++] = bytes[2];
@@ -61,7 +61,7 @@ namespace SolreZo {
                 {
                     // The AD_Val table sits at 0x6200200..0x620020A, which decode to cases
                     // 512..522. The loop count of 11 must match the number of cases handled below.
-                    word = (UInt32)(0x6200200 + readCnt);
+                    word = 0x6200200 + readCnt;
                     bytes = BitConverter.GetBytes(word);
                     Output[i++] = bytes[3];
                     Output[i++] = bytes[2];
@@ -72,7 +72,7 @@ namespace SolreZo {
                 for (UInt32 readCnt = 0; readCnt < 11; readCnt++)
                 {
                     // The LP table sits at 0x6200300..0x620030A, which decode to cases 768..778.
-                    word = (UInt32)(0x6200300 + readCnt);
+                    word = 0x6200300 + readCnt;
                     bytes = BitConverter.GetBytes(word);
                     Output[i++] = bytes[3];
                     Output[i++] = bytes[2];

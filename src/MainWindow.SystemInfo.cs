@@ -323,7 +323,7 @@ namespace SolreZo
                 // the catch block reports it.
                 temp = Convert.ToUInt32(comboBox1.SelectedIndex);
 
-                ff = (float)temp;
+                ff = temp;
                 ByteArrayValue = BitConverter.GetBytes(ff);
                 SendData[pos++] = ByteArrayValue[3];
                 SendData[pos++] = ByteArrayValue[2];
@@ -342,7 +342,7 @@ namespace SolreZo
                 // same way.
                 temp = Convert.ToUInt32(comboBox2.SelectedIndex);
 
-                ff = (float)temp;
+                ff = temp;
                 ByteArrayValue = BitConverter.GetBytes(ff);
                 SendData[pos++] = ByteArrayValue[3];
                 SendData[pos++] = ByteArrayValue[2];

@@ -239,7 +239,7 @@ namespace SolreZo
         {
             try
             {
-                float retval = (float)Convert.ToSingle(FloatString);
+                float retval = Convert.ToSingle(FloatString);
 
                 return retval;
             }
@@ -333,14 +333,14 @@ namespace SolreZo
                 // Sends command 0x34 with no payload (length j = 0); the reply is left in
                 // myRSComStruct. Only a positive return counts as a reply; zero or less is
                 // reported as a timeout.
-                ret = myUARTCommPro.UartCmdSend(0xffff, (byte)(0x34), Res, j, ref myRSComStruct);
+                ret = myUARTCommPro.UartCmdSend(0xffff, 0x34, Res, j, ref myRSComStruct);
                 if (ret > 0)
                 {
 
 
                     // Decodes only the first RecLength bytes of the received buffer as text in the
                     // system default code page.
-                    textBox1.Text = Encoding.Default.GetString(myRSComStruct.RecDada, 0, (int)myRSComStruct.RecLength);
+                    textBox1.Text = Encoding.Default.GetString(myRSComStruct.RecDada, 0, myRSComStruct.RecLength);
                     if(LanguageFlag == 1) System.Windows.MessageBox.Show("Read firmware success");
                     else System.Windows.MessageBox.Show("读取软件版本信息成功");
 
