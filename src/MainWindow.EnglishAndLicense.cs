@@ -334,7 +334,6 @@ namespace SolreZo {
         /// </summary>
         private void button33_Click(object sender, RoutedEventArgs e) {
             try {
-                Byte[] sendDataBuffer = new Byte[1000];
                 string Correctreply = null;
 
                 int ComStatu = myUARTCommPro.UartCmdSendString("RUT" + '\r', ref Correctreply, out ComStatu);
@@ -398,7 +397,6 @@ namespace SolreZo {
         /// </summary>
         private void button34_Click(object sender, RoutedEventArgs e) {
             try {
-                Byte[] sendDataBuffer = new Byte[1000];
                 string Correctreply = null;
 
                 int ComStatu = myUARTCommPro.UartCmdSendString("SUT" + textBox20.Text + '\r', ref Correctreply, out ComStatu);
@@ -408,8 +406,6 @@ namespace SolreZo {
                         MessageBox.Show(Correctreply);
                         return;
                     }
-
-                    int iii = Correctreply.IndexOf(' ');
 
                     // SDT is sent only after SUT was acknowledged. If SDT then fails or times out,
                     // the device keeps the new rise time with the old fall time.
@@ -442,7 +438,6 @@ namespace SolreZo {
         private void settousermode_Click(object sender, RoutedEventArgs e) {
             try {
                 Byte[] sendDataBuffer = new Byte[1000];
-                Byte[] recDataBuffer = new Byte[1000];
                 int ComStatu;
 
                 int i = 0;
@@ -494,7 +489,6 @@ namespace SolreZo {
         private void ReadDynamic_code_Click(object sender, RoutedEventArgs e) {
             try {
                 Byte[] sendDataBuffer = new Byte[1000];
-                Byte[] recDataBuffer = new Byte[1000];
                 int ComStatu;
 
                 int i = 0;
@@ -545,9 +539,7 @@ namespace SolreZo {
         /// </summary>
         private void Setlicense_Click(object sender, RoutedEventArgs e) {
             Byte[] sendDataBuffer = new Byte[1000];
-            Byte[] recDataBuffer = new Byte[1000];
             int ComStatu;
-            byte[] datetime = new byte[4];
 
             try {
                 // The licence text is converted by strToHexByte2. The byte count sent is the
@@ -592,7 +584,6 @@ namespace SolreZo {
         private void ReadLicenseTime_Click(object sender, RoutedEventArgs e) {
             try {
                 Byte[] sendDataBuffer = new Byte[1000];
-                Byte[] recDataBuffer = new Byte[1000];
                 int ComStatu;
 
                 int i = 0;

@@ -36,7 +36,6 @@ namespace SolreZo
             {
 
                 byte[] send = new byte[1000];
-                byte[] Rec = new byte[1000];
                 Int32 Rec_length;
 
 
@@ -175,7 +174,6 @@ namespace SolreZo
         private void button26_Click(object sender, RoutedEventArgs e)
         {
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             Rec_length = myUARTCommPro.UartCmdSend(0xFFFF, 0x61, send, 0, ref myRSComStruct);
@@ -329,7 +327,6 @@ namespace SolreZo
         /// </summary>
         private void button29_Click(object sender, RoutedEventArgs e)
         {
-            byte[] send = new byte[1000];
             string Rec = null;
             Int32 Rec_length;
 
@@ -374,7 +371,6 @@ namespace SolreZo
         /// </summary>
         private void button30_Click(object sender, RoutedEventArgs e)
         {
-            byte[] send = new byte[1000];
             string Rec = null;
             Int32 Rec_length;
 
@@ -412,7 +408,6 @@ namespace SolreZo
             button31.IsEnabled = false;
             //===========比特指令发送功能============
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             uint starAddress = 0;
@@ -659,7 +654,6 @@ namespace SolreZo
         {
             //===========比特指令发送功能============
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             // Command 0x72 carries no payload. The text box is cleared only after the device
@@ -696,7 +690,6 @@ namespace SolreZo
         {
             //===========比特指令发送功能============
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             // Command 0x73 with no payload resets errors. It also clears the alarm text on
@@ -735,11 +728,9 @@ namespace SolreZo
             try
             {
                 byte[] send = new byte[1000];
-                byte[] Rec = new byte[1000];
                 Int32 Rec_length;
 
                 Int32 address_index = 0;
-                uint low = 0;
                 uint addres = 1;
                 uint highaddress = 0;
                 highaddress <<= 16;
@@ -835,7 +826,6 @@ namespace SolreZo
             try
             {
                 byte[] send = new byte[1000];
-                byte[] Rec = new byte[1000];
                 int index = 0;
                 uint value = 1;
                 uint tmp = 0;
@@ -984,7 +974,6 @@ namespace SolreZo
         {
             //===========比特指令发送功能============
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             // Command 0x74 with no payload. Success is shown only when the first reply data byte
@@ -1107,7 +1096,6 @@ namespace SolreZo
         private void button_SetPowerOntime(object sender, RoutedEventArgs e)
         {
             byte[] send = new byte[1000];
-            byte[] Rec = new byte[1000];
             Int32 Rec_length;
 
             byte[] paratemp = new byte[4];

@@ -21,7 +21,6 @@ namespace SolreZo
             try
             {
                 byte[] Command = new byte[1000];
-                byte[] Return = new byte[1000];
                 int rtn;
                 int index = 0;
                 float SF;
@@ -158,7 +157,6 @@ namespace SolreZo
         {
             //按钮下载保护参数
             byte[] Command = new byte[1000];
-            byte[] Return = new byte[1000];
             int rtn;
             float SF;
             int index=0;
@@ -473,7 +471,6 @@ namespace SolreZo
             try
             {
                 byte[] Command = new byte[1000];
-                byte[] Return = new byte[1000];
                 int rtn;
                 int index = 0;
                 uint Para = 0;
@@ -628,7 +625,6 @@ namespace SolreZo
             try
             {
                 byte[] Command = new byte[1000];
-                byte[] Return = new byte[1000];
                 int rtn;
                 int index = 0;
                 uint Data = 1;
@@ -725,9 +721,7 @@ namespace SolreZo
             try
             {
                 byte[] Command = new byte[1000];
-                byte[] Return = new byte[1000];
                 int rtn;
-                byte[] Datatemp = new byte[4];
 
                 rtn = myUARTCommPro.UartCmdSend(0xffff, 0x3d, Command, 0, ref myRSComStruct);
                 if (rtn > 0)
@@ -766,7 +760,6 @@ namespace SolreZo
             try
             {
                 byte[] Command = new byte[1000];
-                byte[] Return = new byte[1000];
                 int rtn;
                 int index = 0;
                 uint Para = 0;
@@ -836,9 +829,7 @@ namespace SolreZo
         private void button22_Click(object sender, RoutedEventArgs e)
         {
             byte[] Command = new byte[1000];
-            byte[] Return = new byte[1000];
             int rtn;
-            byte[] Datatemp = new byte[4];
             try
             {
                 // The text box content becomes the whole payload. Its byte length, not the

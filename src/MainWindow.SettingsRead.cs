@@ -24,7 +24,6 @@ namespace SolreZo {
                 // would overrun the buffer and throw IndexOutOfRangeException, which the catch
                 // below reports.
                 byte[] Output = new byte[1000];
-                byte[] dat = new byte[1000];
                 int tempnum;
                 int i = 0;
                 UInt32 word = 1;

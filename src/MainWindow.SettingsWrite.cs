@@ -21,7 +21,6 @@ namespace SolreZo
 		private void button25_Click(object sender, RoutedEventArgs e)
 		{
 			byte[] bData = null;
-			byte[] btdata = new byte[1000];
 			int status = 0;
 			int icount = 0;
 			uint ulvar = 1;
@@ -34,7 +33,6 @@ namespace SolreZo
 				// end and throw IndexOutOfRangeException, which the outer catch reports. icount
 				// always points at the next free byte and also becomes the send length.
 				bData = new byte[1000];
-				btdata = new byte[1000];
 				icount = 0;
 				ulvar = 1;
 				barray = new byte[4];

@@ -99,7 +99,6 @@ namespace SolreZo
             try
             {
                 byte[] SendData = new byte[1000];
-                byte[] ReceiveDat = new byte[1000];
                 int retValue;
 
                 int iIcCardType = 00;
@@ -142,7 +141,6 @@ namespace SolreZo
             try
             {
                 byte[] SendData = new byte[1000];
-                byte[] ReceiveDat = new byte[1000];
 
                 // textBox3 carries either a 2-byte dynamic code or an 8-byte serial password. The
                 // payload length passed to UartCmdSend must match the parsed length.
@@ -228,7 +226,6 @@ namespace SolreZo
             try
             {
                 byte[] SendData = new byte[1000];
-                byte[] ReceiveDat = new byte[1000];
 
                 // Writes the serial from textBox3 with command 0x37. Unlike verification, only the
                 // 8-byte form is accepted here.
@@ -280,7 +277,6 @@ namespace SolreZo
         private void button8_Click(object sender, RoutedEventArgs e)
         {
             byte[] SendData = new byte[1000];
-            byte[] ReceiveDat = new byte[1000];
             int retValue;
             System.Byte[] ByteArrayValue = new System.Byte[4];
             uint pos = 0;
@@ -402,9 +398,7 @@ namespace SolreZo
         private void button10_Click(object sender, RoutedEventArgs e)
         {
             byte[] SendData = new byte[1000];
-            byte[] ReceiveDat = new byte[1000];
             int retValue;
-            System.Byte[] ByteArrayValue = new System.Byte[4];
             try
             {
                 // Command 0x38 reads the device clock with no payload.
@@ -445,9 +439,7 @@ namespace SolreZo
         private void button11_Click(object sender, RoutedEventArgs e)
         {
             byte[] SendData = new byte[1000];
-            byte[] ReceiveDat = new byte[1000];
             int retValue;
-            System.Byte[] ByteArrayValue = new System.Byte[4];
             uint pos = 0;
 
             try
@@ -501,7 +493,6 @@ namespace SolreZo
         private void button13_Click(object sender, RoutedEventArgs e)
         {
             byte[] SendData = new byte[1000];
-            byte[] ReceiveDat = new byte[1000];
             int retValue;
             byte[] ByteArrayValue = new byte[4];
             uint pos = 0;
@@ -579,8 +570,6 @@ namespace SolreZo
         private void button9_Click(object sender, RoutedEventArgs e)
         {
             byte[] PlaintextData = new byte[8];
-            byte[] ReceiveDat = new byte[1000];
-            int retValue;
             byte[] ByteArrayValue;
             uint pos = 0;
 
@@ -625,7 +614,6 @@ namespace SolreZo
             try
             {
                 byte[] SendData = new byte[1000];
-                byte[] ReceiveDat = new byte[1000];
 
                 // The terminal code is 8 bytes of unseparated hex, e.g. 16 hex digits, sent with
                 // command 0x3B.
@@ -706,7 +694,6 @@ namespace SolreZo
             try
             {
                 byte[] SendData = new byte[1000];
-                byte[] ReceiveDat = new byte[1000];
                 int retValue;
                 int pos = 0;
                 uint PCommand = 0x01;

@@ -326,7 +326,6 @@ namespace SolreZo
             try
             {
                 Byte[] Res = new Byte[1000];
-                Byte[] outdada = new Byte[1000];
                 int ret;
                 int j = 0;
 
