@@ -29,14 +29,12 @@ namespace SolreZo
                 Data = 0;
                 Data = Data << 16;
                 uint temp = 1;
-                uint tmp1 = 0;
                 byte[] tmp = new byte[4];
                 // Ids go out big-endian, most significant byte first. GetBytes yields the host
                 // byte order, so the bytes are copied in reverse (index 3 down to 0).
                 foreach (uint Para in ParaList)
                 {
-                    tmp1 = Para;
-                    temp = tmp1 + Data;
+                    temp = Para + Data;
                     tmp = System.BitConverter.GetBytes(temp);
                     Command[index++] = tmp[3];
                     Command[index++] = tmp[2];

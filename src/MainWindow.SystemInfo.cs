@@ -101,11 +101,9 @@ namespace SolreZo
                 byte[] SendData = new byte[1000];
                 int retValue;
 
-                int iIcCardType = 00;
-
                 // Asks the device for its serial number with command 0x35 and no payload. SendData
                 // is only a placeholder buffer.
-                retValue = myUARTCommPro.UartCmdSend(0xFFFF, 0x35, SendData, iIcCardType, ref myRSComStruct);
+                retValue = myUARTCommPro.UartCmdSend(0xFFFF, 0x35, SendData, 0, ref myRSComStruct);
                 if (retValue > 0)
                 {
                     DESPassword Des = new DESPassword();

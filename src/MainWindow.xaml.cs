@@ -239,9 +239,7 @@ namespace SolreZo
         {
             try
             {
-                float retval = Convert.ToSingle(FloatString);
-
-                return retval;
+                return Convert.ToSingle(FloatString);
             }
             catch (FormatException)
             {
@@ -327,12 +325,11 @@ namespace SolreZo
             {
                 Byte[] Res = new Byte[1000];
                 int ret;
-                int j = 0;
 
-                // Sends command 0x34 with no payload (length j = 0); the reply is left in
+                // Sends command 0x34 with no payload (length 0); the reply is left in
                 // myRSComStruct. Only a positive return counts as a reply; zero or less is
                 // reported as a timeout.
-                ret = myUARTCommPro.UartCmdSend(0xffff, 0x34, Res, j, ref myRSComStruct);
+                ret = myUARTCommPro.UartCmdSend(0xffff, 0x34, Res, 0, ref myRSComStruct);
                 if (ret > 0)
                 {
 
