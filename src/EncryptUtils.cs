@@ -24,11 +24,4 @@ namespace SolreZo
             }
         }
     }
-
-    /// <summary>
-    /// button5_Click only creates it.
-    /// </summary>
-    public class DESPassword
-    {
-    }
 }

@@ -106,7 +106,6 @@ namespace SolreZo
                 retValue = myUARTCommPro.UartCmdSend(0xFFFF, 0x35, SendData, 0, ref myRSComStruct);
                 if (retValue > 0)
                 {
-                    DESPassword Des = new DESPassword();
                     // The reply holds the serial bytes followed by one trailing byte. That last
                     // byte is shown on its own in textBox4, so the serial is RecLength - 1 bytes
                     // long.
