@@ -493,7 +493,7 @@ namespace SolreZo {
 
                 int i = 0;
 
-                // Command 0x43 with an empty payload; only the reply carries data.
+                // Command 0x41 with an empty payload; only the reply carries data.
                 ComStatu = myUARTCommPro.UartCmdSend(0xffff, 0x41, sendDataBuffer, i, ref myRSComStruct);
 
                 if (ComStatu > 0) {

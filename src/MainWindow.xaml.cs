@@ -143,7 +143,7 @@ namespace SolreZo
 
                                 // "9527" shows every advanced tab, both group boxes and the
                                 // version controls; "8801" hides the same set but leaves groupBox2
-                                // as the XAML set it; any other value hides all of them.
+                                // as the layout left it; any other value hides all of them.
                                 if (sube1.InnerText == "9527")
                                 {
 
